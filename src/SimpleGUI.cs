@@ -37,6 +37,7 @@ public class SimpleGUI : MonoBehaviour {
 	AdsManager manager = AdsManager.SharedObject ();
 	public static bool menureturn;
 	public static bool showhyzap;
+	bool deathadsshown;
 	// Use this for initialization
 	void Start () {
 
@@ -124,7 +125,7 @@ public class SimpleGUI : MonoBehaviour {
 				
 				
 				Time.timeScale = 1f;
-				AudioListener.volume = 1.0f;
+				AudioListener.volume = PlayerPrefs.GetString("SoundOn") == "False" ? 0.0f : 1.0f;
 				
 			}
 		}
@@ -154,8 +155,10 @@ public class SimpleGUI : MonoBehaviour {
 			IsPause = true;
 				MouseLock.pause = true;
 				
+				if (PlayerPrefs.GetString("AdsFree") == "False"){
 				manager.ShowBanner ();
 				manager.ShowUnityADS ();
+				}
 	}
 
 		}
@@ -235,7 +238,7 @@ public class SimpleGUI : MonoBehaviour {
 			if (PlayerPrefs.GetString("SoundOn") == "False")
 			{
 			GetComponent<AudioSource>().Stop();
-				AudioListener.volume = 1.0f;
+				AudioListener.volume = 0.0f;
 			}
 			Time.timeScale = 1.0f;
 			}
@@ -293,7 +296,9 @@ if (PlayerPrefs.GetString("AdsFree") == "False"){
 		if (death == true){
 			IsPause = false;
 			
-			if (PlayerPrefs.GetString("AdsFree") == "False"){
+			// Shown once per game over, not on every GUI event.
+			if (PlayerPrefs.GetString("AdsFree") == "False" && !deathadsshown){
+				deathadsshown = true;
 				manager.ShowHeyzapInterstitial();
 				manager.ShowBanner();
 			}

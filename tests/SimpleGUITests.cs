@@ -58,10 +58,12 @@ public class SimpleGUITests {
 		Assert.Equal (1f, AudioListener.volume);
 		Assert.False (ads.banner);
 
-		Ride (adsFree: "");
+		Ride (adsFree: "", soundOn: "False");
 		Run ("key escape");
 		Assert.Equal (0, ads.unityAdsShown);
 		Assert.False (ads.banner);
+		Run ("key escape");
+		Assert.Equal (0f, AudioListener.volume);
 	}
 
 	[Fact]
@@ -72,6 +74,10 @@ public class SimpleGUITests {
 		Assert.True (ads.banner);
 		Assert.Equal (1, ads.unityAdsShown);
 		Assert.DoesNotContain ("Pausebtn", paused);
+		Ride (adsFree: "True");
+		Run ("click 885 40");
+		Assert.False (ads.banner);
+		Assert.Equal (0, ads.unityAdsShown);
 		Assert.DoesNotContain ("Pausebtn", Ride (dualMode: "True"));
 	}
 
@@ -84,7 +90,9 @@ public class SimpleGUITests {
 		Assert.Contains ("  restart (280, 270, 120, 120)", panel);
 		Assert.Contains ("  menu (470, 270, 120, 120)", panel);
 		Assert.Contains ("  resume (640, 260, 140, 140)", Run ("mouse 710 330"));
-		Run ("pref SoundOn True", "click 710 330");
+		Run ("click 710 330");
+		Assert.Equal (0f, AudioListener.volume);
+		Run ("key escape", "pref SoundOn True", "click 710 330");
 		Assert.False (SimpleGUI.IsPause);
 		Assert.True (Music ());
 		Assert.Equal (1f, Time.timeScale);
@@ -112,6 +120,9 @@ public class SimpleGUITests {
 		Assert.Equal (0f, AudioListener.volume);
 		Assert.True (ads.heyzapInterstitial);
 		Assert.True (ads.banner);
+		ads.heyzapInterstitial = ads.banner = false;
+		Run ("wait 0.1");
+		Assert.False (ads.heyzapInterstitial);
 
 		var train = Train ();
 		Run ("click 430 330");
